@@ -85,6 +85,8 @@ public static class Program {
 	/// </summary>
 	public static void Run (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject other = words.Length > 2 ? GameObject.Find(words[2]) : null;
 		switch(words.FirstOrDefault())
 		{
 		case "wait" when words.Length == 2:
@@ -108,11 +110,11 @@ public static class Program {
 			Input.keyDown = key;
 			Application.Frame();
 			break;
-		case "send" when words.Length == 3 && GameObject.Find(words[1]) != null:
-			GameObject.Find(words[1]).SendMessage(words[2]);
+		case "send" when words.Length == 3 && target != null:
+			target.SendMessage(words[2]);
 			break;
-		case "hit" when words.Length == 3 && GameObject.Find(words[1]) != null && GameObject.Find(words[2]) != null:
-			GameObject.Find(words[1]).SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find(words[2]) });
+		case "hit" when words.Length == 3 && target != null && other != null:
+			target.SendMessage("OnCollisionEnter", new Collision { gameObject = other });
 			break;
 		case "show" when words.Length == 1:
 			Show();
