@@ -20,7 +20,7 @@ public class SplashScreen : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		
 		float alpha = 1f;
-		for(int i =0;i < 40;i ++)
+		for(int i =0;i < 20;i ++)
 		{
 			alpha -= 0.05f;
 			Background.color = new Color(1, 1, 1, alpha);

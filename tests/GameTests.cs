@@ -31,7 +31,7 @@ public class GameTests {
 		Assert.Equal(1, Get<SpriteRenderer>("Background").color.a);
 		Play(null, "wait 0.1");
 		Assert.True(Get<SpriteRenderer>("Background").color.a < 1);
-		Play(null, "wait 2");
+		Play(null, "wait 0.95");
 		Assert.Equal("Intro", Application.loadedLevelName);
 	}
 
