@@ -248,13 +248,10 @@ public class Home : MonoBehaviour {
 		float timeToBound = 0.5f;
 		
 		float rate = 1.0f/timeToBound;
-		Vector3 startPos = leaderBoardCircle1.transform.eulerAngles;
 		Vector3 endAngle = new Vector3(0, 0, 360);
 		
-		Vector3 startPos2 = leaderBoardCircle2.transform.eulerAngles;
 		Vector3 endAngle2 = new Vector3(0, 0, -360);
 		
-		Vector3 startPos3 = leaderBoardCircle3.transform.eulerAngles;
 		Vector3 endAngle3 = new Vector3(0, 0, 360);
 				
 		float i = 0.0f;
@@ -275,13 +272,10 @@ public class Home : MonoBehaviour {
 		float timeToBound = 0.5f;
 		
 		float rate = 1.0f/timeToBound;
-		Vector3 startPos = settingCircle1.transform.eulerAngles;
 		Vector3 endAngle = new Vector3(0, 0, 360);
 		
-		Vector3 startPos2 = settingCircle2.transform.eulerAngles;
 		Vector3 endAngle2 = new Vector3(0, 0, -360);
 		
-		Vector3 startPos3 = settingCircle3.transform.eulerAngles;
 		Vector3 endAngle3 = new Vector3(0, 0, 360);
 				
 		float i = 0.0f;
