@@ -258,9 +258,9 @@ public class Home : MonoBehaviour {
 		
 		while (i < 1.0f) {
 		    i += Time.deltaTime * rate;
-		    leaderBoardCircle1.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle, i);
-			leaderBoardCircle2.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle2, i);
-			leaderBoardCircle3.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle3, i);
+		    leaderBoardCircle1.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle, i);
+			leaderBoardCircle2.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle2, i);
+			leaderBoardCircle3.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle3, i);
 		    yield return 0;
 		}
 		movingLeader = false;
@@ -282,9 +282,9 @@ public class Home : MonoBehaviour {
 		
 		while (i < 1.0f) {
 		    i += Time.deltaTime * rate;
-		    settingCircle1.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle, i);
-			settingCircle2.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle2, i);
-			settingCircle3.transform.eulerAngles = Vector3.Lerp(new Vector3(0, 0, 0), endAngle3, i);
+		    settingCircle1.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle, i);
+			settingCircle2.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle2, i);
+			settingCircle3.transform.eulerAngles = Vector3.Lerp(Vector3.zero, endAngle3, i);
 		    yield return 0;
 		}
 		movingLeader = false;
